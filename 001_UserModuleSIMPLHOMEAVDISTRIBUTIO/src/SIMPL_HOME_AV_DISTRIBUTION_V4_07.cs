@@ -1,13 +1,6 @@
 using System;
 using Crestron.SimplSharp;                          				// For Basic SIMPL# Classes
-using Crestron.SimplSharpPro;                       				// For Basic SIMPL#Pro classes
-using Crestron.SimplSharpPro.CrestronThread;        				// For Threading
-using Crestron.SimplSharpPro.Diagnostics;		    				// For System Monitor Access
-using Crestron.SimplSharpPro.DeviceSupport;         				// For Generic Device Support
-using Crestron.SimplSharpPro.Lighting;
-using Crestron.SimplSharpPro.Lighting.Led;
 using Crestron.Logos.SplusObjects;
-using Crestron.Logos.SplusLibrary;
 using Zenvatix.Ccd.SimplHost;
 namespace UserModule_SIMPL_HOME_AV_DISTRIBUTION_V4_07
 {

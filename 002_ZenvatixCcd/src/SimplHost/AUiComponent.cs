@@ -4,6 +4,7 @@ using System.Text.RegularExpressions;
 using Crestron.SimplSharp;
 using Zenvatix.Ccd.SimplHost.Orphanages;
 using Zenvatix.Ccd.SimplProtocol.Enums;
+using Zenvatix.Ccd.SimplProtocol.MidaLio90;
 
 namespace Zenvatix.Ccd.SimplHost
 {

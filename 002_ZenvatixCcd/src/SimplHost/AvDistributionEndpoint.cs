@@ -1,6 +1,5 @@
 using Crestron.SimplSharp;
 using Zenvatix.Ccd.SimplHome.Devices;
-using Zenvatix.Ccd.SimplProtocol.Entities;
 using Zenvatix.Ccd.SimplProtocol.Enums;
 using Zenvatix.Ccd.SimplProtocol.Messages;
 
@@ -58,9 +57,9 @@ namespace Zenvatix.Ccd.SimplHost
             private set { _volumeControlType = value; }
         }
 
-        internal override EndpointType EndpointType
+        internal override EndpointType GetEndpointType()
         {
-            get { return EndpointType.AvDistribution; }
+            return EndpointType.AvDistribution;
         }
 
         #endregion

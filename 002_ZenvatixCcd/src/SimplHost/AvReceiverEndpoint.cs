@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Crestron.SimplSharp;
 using Zenvatix.Ccd.SimplHome.Devices;
-using Zenvatix.Ccd.SimplProtocol.Entities;
 using Zenvatix.Ccd.SimplProtocol.Enums;
 using Zenvatix.Ccd.SimplProtocol.Messages;
 
@@ -70,9 +69,9 @@ namespace Zenvatix.Ccd.SimplHost
 			get { return _registeredCommands; }
 		}
 
-		internal override EndpointType EndpointType
+		internal override EndpointType GetEndpointType()
 		{
-			get { return EndpointType.AvReceiver; }
+			return EndpointType.AvReceiver;
 		}
 
 		#endregion

@@ -4,7 +4,6 @@ using Zenvatix.Ccd.SimplHost;
 using Zenvatix.Ccd.SimplHost.Orphanages;
 using Zenvatix.Ccd.SimplProtocol.MidaLio90;
 using Zenvatix.Ccd.SimplProtocol.Enums;
-using Zenvatix.Ccd.SimplProtocol.Extensions;
 
 namespace Zenvatix.Ccd.SimplHomeHost.Endpoints.NvxMultiView
 {

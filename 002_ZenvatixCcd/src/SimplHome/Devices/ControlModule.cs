@@ -1,0 +1,168 @@
+using System;
+using System.IO;
+using Zenvatix.Ccd.SimplHomeHost.Endpoints.Scene;
+using Zenvatix.Ccd.SimplHost;
+using Zenvatix.Ccd.SimplProtocol.Messages;
+
+namespace Zenvatix.Ccd.SimplHome.Devices
+{
+    /// <summary>
+    /// The text link to the home controller: one message a line, fields split by single spaces,
+    /// a string value last. Outgoing lines go to Writer; each incoming line comes through Receive
+    /// and reaches the awakened endpoint that it addresses by instance id and unique id.
+    /// </summary>
+    public class ControlModule
+	{
+		static readonly ControlModule _instance = new ControlModule();
+		readonly object _writeLock = new object();
+		TextWriter _writer = TextWriter.Null;
+
+		public static ControlModule GetInstance()
+		{
+			return _instance;
+		}
+
+		public TextWriter Writer { get { return _writer; } set { _writer = value; } }
+
+		/// <summary>
+		/// A verbose line for a person; the controller passes it over.
+		/// </summary>
+		public void Output(string className, string methodName, string format, params object[] args)
+		{
+			Send("print", className + "." + methodName, string.Format(format, args));
+		}
+
+		public void SendBinaryState(UInt16 instanceId, UInt16 uniqueId, uint index, bool state)
+		{
+			Send("binary", instanceId, uniqueId, index, state ? 1 : 0);
+		}
+
+		public void SendIntegerValue(UInt16 instanceId, UInt16 uniqueId, uint index, uint value)
+		{
+			Send("integer", instanceId, uniqueId, index, value);
+		}
+
+		public void SendStringValue(UInt16 instanceId, UInt16 uniqueId, uint index, string value)
+		{
+			Send("string", instanceId, uniqueId, index, value);
+		}
+
+		public void SendIndexedBinaryState(UInt16 instanceId, UInt16 uniqueId, uint cmdIndex, uint index, bool state)
+		{
+			Send("ibinary", instanceId, uniqueId, cmdIndex, index, state ? 1 : 0);
+		}
+
+		public void SendIndexedIntegerValue(UInt16 instanceId, UInt16 uniqueId, uint cmdIndex, uint index, uint value)
+		{
+			Send("iinteger", instanceId, uniqueId, cmdIndex, index, value);
+		}
+
+		public void Send(string kind, params object[] fields)
+		{
+			lock (_writeLock)
+			{
+				_writer.WriteLine(kind + " " + string.Join(" ", fields));
+			}
+		}
+
+		/// <summary>
+		/// Takes one controller line. A line for an endpoint that does not exist, or that the
+		/// endpoint cannot take, changes nothing; one that cannot be read is logged.
+		/// </summary>
+		public void Receive(string line)
+		{
+			try
+			{
+				string[] f = line.Split(' ');
+				if (f[0] == "announce")
+				{
+					Announce();
+					return;
+				}
+				AEndpoint endpoint = Globals.gMessageManager.AwakenedEndpoints.Find(e => e.InstanceId == ushort.Parse(f[1]) && e.UniqueId == ushort.Parse(f[2]));
+				switch (f[0])
+				{
+					case "binary":
+						UpdateBinaryState(endpoint, f[3], f[4]);
+						break;
+					case "integer":
+						IIntegerUpdateable integer = endpoint as IIntegerUpdateable;
+						if (integer != null)
+							integer.UpdateIntegerValue(uint.Parse(f[3]), uint.Parse(f[4]));
+						break;
+					case "string":
+						IStringUpdateable text = endpoint as IStringUpdateable;
+						if (text != null)
+							text.UpdateStringValue(uint.Parse(f[3]), string.Join(" ", f, 4, f.Length - 4));
+						break;
+					case "ibinary":
+						IIndexedBinaryUpdateable indexedBinary = endpoint as IIndexedBinaryUpdateable;
+						if (indexedBinary != null)
+							indexedBinary.UpdateIndexedBinaryState(uint.Parse(f[3]), uint.Parse(f[4]), uint.Parse(f[5]) != 0);
+						break;
+					case "iinteger":
+						IIndexedIntegerUpdateable indexedInteger = endpoint as IIndexedIntegerUpdateable;
+						if (indexedInteger != null)
+							indexedInteger.UpdateIndexedIntegerValue(uint.Parse(f[3]), uint.Parse(f[4]), uint.Parse(f[5]));
+						break;
+					case "uibinary":
+						// A layout's component, named by its parent id and component id.
+						UiLayout layout = endpoint as UiLayout;
+						if (layout != null)
+							UpdateBinaryState(layout.GetComponent(f[3], uint.Parse(f[4])), f[5], f[6]);
+						break;
+				}
+			}
+			catch (Exception e)
+			{
+				Globals.gDboss.Error("ControlModule", "Receive", "Cannot read '{0}' - {1}", line, e.Message);
+			}
+		}
+
+		static void UpdateBinaryState(object target, string index, string state)
+		{
+			IBinaryUpdateable binary = target as IBinaryUpdateable;
+			if (binary != null)
+				binary.UpdateBinaryState(uint.Parse(index), uint.Parse(state) != 0);
+		}
+
+		/// <summary>
+		/// Announces every awakened endpoint, each with what was registered on it.
+		/// </summary>
+		public void Announce()
+		{
+			foreach (AEndpoint endpoint in Globals.gMessageManager.AwakenedEndpoints)
+			{
+				UInt16 i = endpoint.InstanceId;
+				UInt16 u = endpoint.UniqueId;
+				string version = string.Format("{0}.{1:00}", endpoint.Version.Major, endpoint.Version.Minor);
+				Send("endpoint", i, u, endpoint.GetEndpointType(), version, endpoint.FolderName, endpoint.FriendlyName);
+				if (endpoint is AvReceiverEndpoint receiver)
+					foreach (int command in receiver.RegisteredCommands)
+						Send("command", i, u, command);
+				if (endpoint is AvDistributionEndpoint distribution)
+					Send("volumecontrol", i, u, distribution.VolumeControlType);
+				if (endpoint is SceneManagerEndpoint sceneManager)
+					foreach (Scene scene in sceneManager.Scenes.Values)
+						Send("scene", i, u, scene.GetSceneType(), scene.GetSceneName());
+				if (endpoint is SecurityEndpoint security)
+					foreach (AreaInfo area in security.Areas.Values)
+					{
+						Send("area", i, u, area.AreaId, area.AreaName);
+						if (area.GetZones() != null)
+							foreach (ZoneInfo zone in area.GetZones().Values)
+								Send("zone", i, u, area.AreaId, zone.ZoneId, zone.ZoneName);
+					}
+				if (endpoint is UiLayout layout)
+					foreach (AUiComponent component in layout.Components)
+					{
+						UiComponentInfoMessage info = new UiComponentInfoMessage();
+						IRegisterInitialSetup setup = component as IRegisterInitialSetup;
+						if (setup != null)
+							info = setup.ReportSetup(info);
+						Send("component", i, u, component.ParentIdRef, component.UiComponentId, component.UiCpType, string.Join(" ", info.AvailableValues));
+					}
+			}
+		}
+	}
+}

@@ -1,0 +1,9 @@
+namespace Zenvatix.Ccd.SimplHost
+{
+    /// <summary>
+    /// A component that shows a label.
+    /// </summary>
+    public interface IUiComponentLabel
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace Zenvatix.Ccd.SimplProtocol.Enums
+{
+    public enum UiComponentType
+	{
+		actionButton,
+		buttonGroup,
+		controlGroup
+	}
+}
