@@ -57,7 +57,7 @@ namespace Zenvatix.Ccd.SimplHome.Devices
 			Send("iinteger", instanceId, uniqueId, cmdIndex, index, value);
 		}
 
-		public void Send(string kind, params object[] fields)
+		internal void Send(string kind, params object[] fields)
 		{
 			lock (_writeLock)
 			{
@@ -129,7 +129,7 @@ namespace Zenvatix.Ccd.SimplHome.Devices
 		/// <summary>
 		/// Announces every awakened endpoint, each with what was registered on it.
 		/// </summary>
-		public void Announce()
+		void Announce()
 		{
 			foreach (AEndpoint endpoint in Globals.gMessageManager.AwakenedEndpoints)
 			{
