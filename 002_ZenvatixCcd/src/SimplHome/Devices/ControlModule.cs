@@ -79,7 +79,9 @@ namespace Zenvatix.Ccd.SimplHome.Devices
 					Announce();
 					return;
 				}
-				AEndpoint endpoint = Globals.gMessageManager.AwakenedEndpoints.Find(e => e.InstanceId == ushort.Parse(f[1]) && e.UniqueId == ushort.Parse(f[2]));
+				UInt16 instanceId = UInt16.Parse(f[1]);
+				UInt16 uniqueId = UInt16.Parse(f[2]);
+				AEndpoint endpoint = Globals.gMessageManager.AwakenedEndpoints.Find(e => e.InstanceId == instanceId && e.UniqueId == uniqueId);
 				switch (f[0])
 				{
 					case "binary":
