@@ -94,8 +94,11 @@ namespace Tests
 			receiver.VolumeUpTriggered = () => _fired.Add("up");
 			receiver.VolumeReleasedTriggered = () => _fired.Add("released");
 			receiver.VolumeChanged = v => _fired.Add("volume " + v);
-			Receive("binary 100 5 85 1", "binary 100 5 85 0", "integer 100 5 70 44", "binary 100 5 99 1", "integer 100 5 71 1");
-			Assert.Equal(new[] { "up", "released", "volume 44" }, _fired);
+			receiver.BassChanged = v => _fired.Add("bass " + (short)v);
+			receiver.TrebleChanged = v => _fired.Add("treble " + (short)v);
+			Receive("binary 100 5 85 1", "binary 100 5 85 0", "integer 100 5 70 44", "binary 100 5 99 1", "integer 100 5 71 1",
+				"integer 100 5 65 50", "integer 100 5 67 30");
+			Assert.Equal(new[] { "up", "released", "volume 44", "bass 0", "treble -20" }, _fired);
 		}
 
 		[Fact]

@@ -33,6 +33,8 @@ namespace Tests
 		[Fact]
 		public void AreaAndZoneStatesReachTheController()
 		{
+			AreaInfo cellar = new AreaInfo();
+			cellar.RegisterArea(3, 4, "Cellar");
 			Sent();
 			_house.UpdateAreaState(10);
 			_house.UpdateAreaState(3);
@@ -40,8 +42,10 @@ namespace Tests
 			_house.ReportPasscode(1);
 			_door.UpdateZoneState(2);
 			_garage.UpdateZoneState(21, 3);
+			cellar.UpdateZoneState(41, 2);
+			new ZoneInfo().RegisterZone(4, 41, "Hatch");
 			Assert.Equal(new[] { "iinteger 100 3 2 1 9", "iinteger 100 3 2 1 3", "iinteger 100 3 3 2 4", "ibinary 100 3 1 1 1",
-				"iinteger 100 3 4 11 2", "iinteger 100 3 4 21 3" }, Sent());
+				"iinteger 100 3 4 11 2", "iinteger 100 3 4 21 3", "iinteger 100 3 4 41 2" }, Sent());
 			Assert.Contains("Notice SecurityArea.UpdateAreaState: State Ready is known", Log.ToString());
 		}
 

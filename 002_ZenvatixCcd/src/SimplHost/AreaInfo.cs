@@ -24,8 +24,8 @@ namespace Zenvatix.Ccd.SimplHost
 		public delegate void UpdateStateDelegate(UInt16 value, SimplSharpString passcode);
 		UpdateStateDelegate _areaCommand;
 
-		Dictionary<uint, ZoneInfo> _zones;
-		Dictionary<uint, uint> _zoneStates;
+		Dictionary<uint, ZoneInfo> _zones = new Dictionary<uint, ZoneInfo>();
+		Dictionary<uint, uint> _zoneStates = new Dictionary<uint, uint>();
 
 		public UpdateStateDelegate AreaCommand { get { return _areaCommand; } set { _areaCommand = value; } }
 
@@ -54,7 +54,7 @@ namespace Zenvatix.Ccd.SimplHost
 
 		public void AddZone(ZoneInfo zone)
 		{
-			// Both dictionaries are created on the first zone. Every new zone starts with state 0.
+			// Every new zone starts with state 0, unless a state for it arrived before the zone.
 			if (_zones == null)
 			{
 				SetZones(new Dictionary<uint, ZoneInfo>());
@@ -65,7 +65,7 @@ namespace Zenvatix.Ccd.SimplHost
 			}
 			if (!_zones.ContainsKey(zone.ZoneId))
 			{
-				ZoneStates.Add(zone.ZoneId, 0);
+				ZoneStates.TryAdd(zone.ZoneId, 0);
 				_zones.Add(zone.ZoneId, zone);
 			}
 			else
@@ -152,7 +152,7 @@ namespace Zenvatix.Ccd.SimplHost
 
 		#region IParent
 
-		public int ChildCount{get{return ZoneStates.Count;}}
+		public int ChildCount{get{return _zones.Count;}}
 
 		public string ParentId { get { return AreaId.ToString(); } }
 

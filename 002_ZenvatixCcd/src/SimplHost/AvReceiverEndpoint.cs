@@ -373,8 +373,8 @@ namespace Zenvatix.Ccd.SimplHost
 
 		public void UpdateIntegerValue(uint index, uint value)
 		{
-			// Values are forwarded as received. Bass and Treble are not shifted back by the 50
-			// that UpdateBass and UpdateTreble add. Unlisted indexes are ignored.
+			// Values are forwarded as received, except Bass and Treble, which are shifted back by the
+			// 50 that UpdateBass and UpdateTreble add. Unlisted indexes are ignored.
 			switch (index)
 			{
 				case 52: // Preset Mode
@@ -384,10 +384,10 @@ namespace Zenvatix.Ccd.SimplHost
 					TriggerEvent(AudioInputSourceChanged, value);
 					break;
 				case 65: // Bass
-					TriggerEvent(BassChanged, value);
+					TriggerEvent(BassChanged, value - 50);
 					break;
 				case 67: // Treble
-					TriggerEvent(TrebleChanged, value);
+					TriggerEvent(TrebleChanged, value - 50);
 					break;
 				case 68: // Video Input Source
 					TriggerEvent(VideoInputSourceChanged, value);
