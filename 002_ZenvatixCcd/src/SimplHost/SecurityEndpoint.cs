@@ -83,7 +83,7 @@ namespace Zenvatix.Ccd.SimplHost
 				return;
 			foreach (AreaInfo area in Areas.Values)
 			{
-				if (area.GetZones() != null && area.GetZones().ContainsKey(index))
+				if (area.GetZones().ContainsKey(index))
 					area.BypassZone(index, value);
 			}
 		}

@@ -151,9 +151,8 @@ namespace Zenvatix.Ccd.SimplHome.Devices
 					foreach (AreaInfo area in security.Areas.Values)
 					{
 						Send("area", i, u, area.AreaId, area.AreaName);
-						if (area.GetZones() != null)
-							foreach (ZoneInfo zone in area.GetZones().Values)
-								Send("zone", i, u, area.AreaId, zone.ZoneId, zone.ZoneName);
+						foreach (ZoneInfo zone in area.GetZones().Values)
+							Send("zone", i, u, area.AreaId, zone.ZoneId, zone.ZoneName);
 					}
 				if (endpoint is UiLayout layout)
 					foreach (AUiComponent component in layout.Components)
