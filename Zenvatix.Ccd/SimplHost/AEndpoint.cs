@@ -40,9 +40,7 @@ namespace Zenvatix.Ccd.SimplHost
 			string folderName = string.Empty;
 			try
 			{
-				string positionId = (string)folderPositionId;
-				positionId.Split('.');
-				folderName = positionId.Remove(positionId.LastIndexOf('.'), (positionId.Length - positionId.LastIndexOf('.')));
+				folderName = folderPositionId.Remove(folderPositionId.LastIndexOf('.'), (folderPositionId.Length - folderPositionId.LastIndexOf('.')));
 			}
 			catch (Exception e)
 			{

@@ -25,7 +25,7 @@ namespace Zenvatix.Ccd.SimplHost
 		public override string ToString()
 		{
 			// For a value of 42 this gives "Analog: 42".
-			return string.Format("Analog: " + Value);
+			return "Analog: " + Value;
 		}
 	}
 }

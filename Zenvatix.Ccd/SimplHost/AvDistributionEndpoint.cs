@@ -176,10 +176,8 @@ namespace Zenvatix.Ccd.SimplHost
         /// </summary>
         private static void TriggerEvent(SPlusIndexIntegerDelegate eventHandler, uint index, bool state)
         {
-            SPlusIndexIntegerDelegate handler = eventHandler;
-
-            if (handler != null)
-                handler((ushort) index, (ushort) (state ? 1 : 0));
+            if (eventHandler != null)
+                eventHandler((ushort) index, (ushort) (state ? 1 : 0));
         }
 
         public void SetMute(ushort outputIdx, ushort muteOn)

@@ -255,8 +255,7 @@ namespace Zenvatix.Ccd.SimplHost
 			if (_isVerbose)
 				ControlModule.GetInstance().Output("AvReceiverEndpoint", "UpdateAudioInputSource", "value {0}", value);
 
-			uint remappedValue = value;
-			ControlModule.GetInstance().SendIntegerValue(InstanceId, UniqueId, 63, remappedValue);
+			ControlModule.GetInstance().SendIntegerValue(InstanceId, UniqueId, 63, value);
 		}
 
 		public void UpdateVideoInputSource(ushort value)
@@ -264,8 +263,7 @@ namespace Zenvatix.Ccd.SimplHost
 			if (_isVerbose)
 				ControlModule.GetInstance().Output("AvReceiverEndpoint", "UpdateVideoInputSource", "value {0}", value);
 
-			uint remappedValue = value;
-			ControlModule.GetInstance().SendIntegerValue(InstanceId, UniqueId, 68, remappedValue);
+			ControlModule.GetInstance().SendIntegerValue(InstanceId, UniqueId, 68, value);
 		}
 
 		public void UpdateBass(short value)
@@ -308,8 +306,7 @@ namespace Zenvatix.Ccd.SimplHost
 			if (_isVerbose)
 				ControlModule.GetInstance().Output("AvReceiverEndpoint", "UpdateVolume", "value {0}", value);
 
-			uint remappedValue = value;
-			ControlModule.GetInstance().SendIntegerValue(InstanceId, UniqueId, 70, remappedValue);
+			ControlModule.GetInstance().SendIntegerValue(InstanceId, UniqueId, 70, value);
 		}
 
 		public void UpdateBinaryState(uint index, bool state)
@@ -407,10 +404,8 @@ namespace Zenvatix.Ccd.SimplHost
 		/// </summary>
 		private void TriggerEvent(SPlusIntegerDelegate eventHandler, uint value)
 		{
-			SPlusIntegerDelegate handler = eventHandler;
-
-			if (handler != null)
-				handler((ushort) value);
+			if (eventHandler != null)
+				eventHandler((ushort) value);
 		}
 
 		/// <summary>
@@ -418,18 +413,14 @@ namespace Zenvatix.Ccd.SimplHost
 		/// </summary>
 		private void TriggerEvent(SPlusIntegerDelegate eventHandler, bool state)
 		{
-			SPlusIntegerDelegate handler = eventHandler;
-
-			if (handler != null)
-				handler((ushort) (state ? 1 : 0));
+			if (eventHandler != null)
+				eventHandler((ushort) (state ? 1 : 0));
 		}
 
 		private void TriggerEvent(SPlusEmptyDelegate eventHandler)
 		{
-			SPlusEmptyDelegate handler = eventHandler;
-
-			if (handler != null)
-				handler();
+			if (eventHandler != null)
+				eventHandler();
 		}
 
 		#endregion

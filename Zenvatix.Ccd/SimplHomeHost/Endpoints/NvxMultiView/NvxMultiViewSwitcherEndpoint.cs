@@ -62,7 +62,7 @@ namespace Zenvatix.Ccd.SimplHomeHost.Endpoints.NvxMultiView
 			// does nothing.
 			switch (cmdIndex)
 			{
-				case 4: CrestronInvoke(AudioChanged, index, value); ; break;
+				case 4: CrestronInvoke(AudioChanged, index, value); break;
 				case 5: break;
 				case 6:
 					CrestronInvoke(WindowChanged, index, value); break;

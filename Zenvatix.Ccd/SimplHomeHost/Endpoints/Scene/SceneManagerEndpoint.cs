@@ -36,7 +36,7 @@ namespace Zenvatix.Ccd.SimplHomeHost.Endpoints.Scene
 			if (Scenes.ContainsKey(sceneName))
 			{
 				var activeValue = isActive ? (uint)Message_Constants.SceneConstants.IS_ACTIVE : (uint)Message_Constants.SceneConstants.IS_INACTIVE;
-				Globals.gMessageManager.GetMessager().SendStringValue(this.InstanceId, (ushort)UniqueId, activeValue, sceneName);
+				Globals.gMessageManager.GetMessager().SendStringValue(this.InstanceId, UniqueId, activeValue, sceneName);
 			}
 		}
 
