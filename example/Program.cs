@@ -21,13 +21,13 @@ namespace Example
 			string line;
 			while ((line = Console.ReadLine()) != null)
 			{
-				string[] f = line.Split(' ');
+				string[] fields = line.Split(' ');
 				try
 				{
-					if (f[0] == "digital")
-						module.m_DigitalInputList[uint.Parse(f[1])].Set(f[2] != "0");
-					else if (f[0] == "analog")
-						module.m_AnalogInputList[uint.Parse(f[1])].Set(ushort.Parse(f[2]));
+					if (fields[0] == "digital")
+						module.m_DigitalInputList[uint.Parse(fields[1])].Set(fields[2] != "0");
+					else if (fields[0] == "analog")
+						module.m_AnalogInputList[uint.Parse(fields[1])].Set(ushort.Parse(fields[2]));
 					else
 						ControlModule.GetInstance().Receive(line);
 				}

@@ -43,17 +43,17 @@ namespace Zenvatix.Ccd.SimplHost
 		/// </summary>
 		public virtual void RegisterModule(SimplSharpString moduleName)
 		{
-			string cMName = moduleName.ToString();
-			cMName = cMName.Replace("s-", "");
-			string[] modParts = cMName.Split('.');
+			string componentName = moduleName.ToString();
+			componentName = componentName.Replace("s-", "");
+			string[] modParts = componentName.Split('.');
 			UiComponentId = Convert.ToUInt32(modParts[modParts.Length - 1]);
 
 			//We remvoe the UiComponentId from the end of the String
 
-			cMName = cMName.Remove(cMName.LastIndexOf('.'), (cMName.Length - cMName.LastIndexOf('.')));
+			componentName = componentName.Remove(componentName.LastIndexOf('.'), (componentName.Length - componentName.LastIndexOf('.')));
 					
             //We then set the parentIdRef to whats left in the string, this will allow us to find it later and bind the two objects
-            ParentIdRef = Regex.Replace(cMName, "[^0-9]", string.Empty);
+            ParentIdRef = Regex.Replace(componentName, "[^0-9]", string.Empty);
 			Globals.gOrphanage.Register(this);
 		}
 		

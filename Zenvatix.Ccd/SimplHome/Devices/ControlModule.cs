@@ -73,45 +73,45 @@ namespace Zenvatix.Ccd.SimplHome.Devices
 		{
 			try
 			{
-				string[] f = line.Split(' ');
-				if (f[0] == "announce")
+				string[] fields = line.Split(' ');
+				if (fields[0] == "announce")
 				{
 					Announce();
 					return;
 				}
-				UInt16 instanceId = UInt16.Parse(f[1]);
-				UInt16 uniqueId = UInt16.Parse(f[2]);
+				UInt16 instanceId = UInt16.Parse(fields[1]);
+				UInt16 uniqueId = UInt16.Parse(fields[2]);
 				AEndpoint endpoint = Globals.gMessageManager.AwakenedEndpoints.Find(e => e.InstanceId == instanceId && e.UniqueId == uniqueId);
-				switch (f[0])
+				switch (fields[0])
 				{
 					case "binary":
-						UpdateBinaryState(endpoint, f[3], f[4]);
+						UpdateBinaryState(endpoint, fields[3], fields[4]);
 						break;
 					case "integer":
 						IIntegerUpdateable integer = endpoint as IIntegerUpdateable;
 						if (integer != null)
-							integer.UpdateIntegerValue(uint.Parse(f[3]), uint.Parse(f[4]));
+							integer.UpdateIntegerValue(uint.Parse(fields[3]), uint.Parse(fields[4]));
 						break;
 					case "string":
 						IStringUpdateable text = endpoint as IStringUpdateable;
 						if (text != null)
-							text.UpdateStringValue(uint.Parse(f[3]), string.Join(" ", f, 4, f.Length - 4));
+							text.UpdateStringValue(uint.Parse(fields[3]), string.Join(" ", fields, 4, fields.Length - 4));
 						break;
 					case "ibinary":
 						IIndexedBinaryUpdateable indexedBinary = endpoint as IIndexedBinaryUpdateable;
 						if (indexedBinary != null)
-							indexedBinary.UpdateIndexedBinaryState(uint.Parse(f[3]), uint.Parse(f[4]), uint.Parse(f[5]) != 0);
+							indexedBinary.UpdateIndexedBinaryState(uint.Parse(fields[3]), uint.Parse(fields[4]), uint.Parse(fields[5]) != 0);
 						break;
 					case "iinteger":
 						IIndexedIntegerUpdateable indexedInteger = endpoint as IIndexedIntegerUpdateable;
 						if (indexedInteger != null)
-							indexedInteger.UpdateIndexedIntegerValue(uint.Parse(f[3]), uint.Parse(f[4]), uint.Parse(f[5]));
+							indexedInteger.UpdateIndexedIntegerValue(uint.Parse(fields[3]), uint.Parse(fields[4]), uint.Parse(fields[5]));
 						break;
 					case "uibinary":
 						// A layout's component, named by its parent id and component id.
 						UiLayout layout = endpoint as UiLayout;
 						if (layout != null)
-							UpdateBinaryState(layout.GetComponent(f[3], uint.Parse(f[4])), f[5], f[6]);
+							UpdateBinaryState(layout.GetComponent(fields[3], uint.Parse(fields[4])), fields[5], fields[6]);
 						break;
 				}
 			}
@@ -135,24 +135,24 @@ namespace Zenvatix.Ccd.SimplHome.Devices
 		{
 			foreach (AEndpoint endpoint in Globals.gMessageManager.AwakenedEndpoints)
 			{
-				UInt16 i = endpoint.InstanceId;
-				UInt16 u = endpoint.UniqueId;
+				UInt16 instanceId = endpoint.InstanceId;
+				UInt16 uniqueId = endpoint.UniqueId;
 				string version = string.Format("{0}.{1:00}", endpoint.Version.Major, endpoint.Version.Minor);
-				Send("endpoint", i, u, endpoint.GetEndpointType(), version, endpoint.FolderName, endpoint.FriendlyName);
+				Send("endpoint", instanceId, uniqueId, endpoint.GetEndpointType(), version, endpoint.FolderName, endpoint.FriendlyName);
 				if (endpoint is AvReceiverEndpoint receiver)
 					foreach (int command in receiver.RegisteredCommands)
-						Send("command", i, u, command);
+						Send("command", instanceId, uniqueId, command);
 				if (endpoint is AvDistributionEndpoint distribution)
-					Send("volumecontrol", i, u, distribution.VolumeControlType);
+					Send("volumecontrol", instanceId, uniqueId, distribution.VolumeControlType);
 				if (endpoint is SceneManagerEndpoint sceneManager)
 					foreach (Scene scene in sceneManager.Scenes.Values)
-						Send("scene", i, u, scene.GetSceneType(), scene.GetSceneName());
+						Send("scene", instanceId, uniqueId, scene.GetSceneType(), scene.GetSceneName());
 				if (endpoint is SecurityEndpoint security)
 					foreach (AreaInfo area in security.Areas.Values)
 					{
-						Send("area", i, u, area.AreaId, area.AreaName);
+						Send("area", instanceId, uniqueId, area.AreaId, area.AreaName);
 						foreach (ZoneInfo zone in area.GetZones().Values)
-							Send("zone", i, u, area.AreaId, zone.ZoneId, zone.ZoneName);
+							Send("zone", instanceId, uniqueId, area.AreaId, zone.ZoneId, zone.ZoneName);
 					}
 				if (endpoint is UiLayout layout)
 					foreach (AUiComponent component in layout.Components)
@@ -161,7 +161,7 @@ namespace Zenvatix.Ccd.SimplHome.Devices
 						IRegisterInitialSetup setup = component as IRegisterInitialSetup;
 						if (setup != null)
 							info = setup.ReportSetup(info);
-						Send("component", i, u, component.ParentIdRef, component.UiComponentId, component.UiCpType, string.Join(" ", info.AvailableValues));
+						Send("component", instanceId, uniqueId, component.ParentIdRef, component.UiComponentId, component.UiCpType, string.Join(" ", info.AvailableValues));
 					}
 			}
 		}

@@ -15,13 +15,13 @@ namespace Zenvatix.Ccd.SimplHomeHost.Endpoints.NvxMultiView
 	{
 		SPlusIntegerDelegate _tvRequiredChanged;
 		SPlusIntegerDelegate _muteStateChanged;
-		SPlusIndexIntegerDelegate _audioStateChanged;
+		SPlusIndexIntegerDelegate _audioChanged;
 		SPlusIndexIntegerDelegate _windowChanged;
 		SPlusIntegerDelegate _volumeChanged;
 
 		public SPlusIntegerDelegate TvRequiredChanged { get { return _tvRequiredChanged; } set { _tvRequiredChanged = value; } }
 		public SPlusIntegerDelegate MuteStateChanged { get { return _muteStateChanged; } set { _muteStateChanged = value; } }
-		public SPlusIndexIntegerDelegate AudioChanged { get { return _audioStateChanged; } set { _audioStateChanged = value; } }
+		public SPlusIndexIntegerDelegate AudioChanged { get { return _audioChanged; } set { _audioChanged = value; } }
 		public SPlusIndexIntegerDelegate WindowChanged { get { return _windowChanged; } set { _windowChanged = value; } }
 		public SPlusIntegerDelegate VolumeChanged { get { return _volumeChanged; } set { _volumeChanged = value; } }
 
@@ -69,31 +69,31 @@ namespace Zenvatix.Ccd.SimplHomeHost.Endpoints.NvxMultiView
 			}
 		}
 
-		private void CrestronInvoke(SPlusIntegerDelegate f, bool R)
+		private void CrestronInvoke(SPlusIntegerDelegate handler, bool state)
 		{
-			if (f != null)
-				f(R ? (ushort)1 : (ushort)0);
+			if (handler != null)
+				handler(state ? (ushort)1 : (ushort)0);
 		}
 
-		private void CrestronInvoke(SPlusEmptyDelegate f)
+		private void CrestronInvoke(SPlusEmptyDelegate handler)
 		{
-			if (f != null)
-				f();
+			if (handler != null)
+				handler();
 		}
 
 		/// <summary>
 		/// The value is cut to 16 bits, so 70000 reaches S+ as 4464.
 		/// </summary>
-		private void CrestronInvoke(SPlusIntegerDelegate f, uint R)
+		private void CrestronInvoke(SPlusIntegerDelegate handler, uint value)
 		{
-			if (f != null)
-				f((ushort)R);
+			if (handler != null)
+				handler((ushort)value);
 		}
 
-		private void CrestronInvoke(SPlusIndexIntegerDelegate f, uint R, uint L)
+		private void CrestronInvoke(SPlusIndexIntegerDelegate handler, uint index, uint value)
 		{
-			if (f != null)
-				f((ushort)R, (ushort)L);
+			if (handler != null)
+				handler((ushort)index, (ushort)value);
 		}
 	}
 }
