@@ -48,7 +48,7 @@ namespace Zenvatix.Ccd.SimplHost
 			string[] modParts = componentName.Split('.');
 			UiComponentId = Convert.ToUInt32(modParts[modParts.Length - 1]);
 
-			//We remvoe the UiComponentId from the end of the String
+			//We remove the UiComponentId from the end of the String
 
 			componentName = componentName.Remove(componentName.LastIndexOf('.'), (componentName.Length - componentName.LastIndexOf('.')));
 					
@@ -60,7 +60,7 @@ namespace Zenvatix.Ccd.SimplHost
 		/// <summary>
 		/// Called by UiLayout when adopting a child
 		/// </summary>
-		/// <param name="layout">The uilayout that this component should to bound to</param>
+		/// <param name="layout">The UiLayout that this component should be bound to</param>
 		public void ConnectParentLayout(UiLayout layout)
 		{
 			SetLayout(layout);

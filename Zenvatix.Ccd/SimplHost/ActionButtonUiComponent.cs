@@ -13,7 +13,7 @@ namespace Zenvatix.Ccd.SimplHost
 		public delegate void UpdateStateDelegate();
 		UpdateStateDelegate _buttonPressed;
 		string _icon;
-		string label;
+		string _label;
 
 		List<string> _layouts = new List<string>();
 
@@ -26,7 +26,7 @@ namespace Zenvatix.Ccd.SimplHost
 		public override UiComponentType UiCpType { get { return UiComponentType.actionButton; } }
 
 		public string Icon { get { return _icon; } set { _icon = value; } }
-		public string Label { get { return label; } set { label = value; } }
+		public string Label { get { return _label; } set { _label = value; } }
 
 
 		/// <summary>

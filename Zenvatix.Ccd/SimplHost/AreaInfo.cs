@@ -14,7 +14,7 @@ namespace Zenvatix.Ccd.SimplHost
 	public class AreaInfo : ASecurityModule, IParent, IZoneCommand
 	{
 		public const UInt16 DISARMED = 9;
-		public const UInt16 NOT_READY = 11;	//<- not valid for Crestron Home, useds DISARMMED (9) instead
+		public const UInt16 NOT_READY = 11;	//<- not valid for Crestron Home, uses DISARMED (9) instead
 
 		IAreaCommand _parentArea;
 		uint _areaId;
